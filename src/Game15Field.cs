@@ -250,6 +250,41 @@ namespace SlyPictures
 		{
 		}
 
+		/// <summary>
+		/// Cuts the picture into xySize*xySize pieces with the blank in the bottom-right cell and
+		/// shuffles them. FieldSize and UseStaticPiece must be set first. A theme picture is drawn
+		/// whole; of a picture file, which need not be square, the square at its centre.
+		/// </summary>
+		public void InitGame(int xySize, Image picture, bool fromFile)
+		{
+			this.xySize = xySize;
+			this.blackNumber = xySize * xySize;
+			this.tmpSquare = this.fieldSize / xySize;
+			this.originalImage = picture;
+			this.srcRect = new Rectangle(0, 0, picture.Width, picture.Height);
+			if(fromFile)
+			{
+				int side = Math.Min(picture.Width, picture.Height);
+				this.srcRect = new Rectangle((picture.Width - side) / 2, (picture.Height - side) / 2, side, side);
+			}
+			this.inImage = new Bitmap(this.fieldSize, this.fieldSize);
+			Graphics gxtmp = Graphics.FromImage(this.inImage);
+			gxtmp.DrawImage(picture, new Rectangle(0, 0, this.fieldSize, this.fieldSize), this.srcRect, GraphicsUnit.Pixel);
+			gxtmp.Dispose();
+			this.outImage = new Bitmap(this.fieldSize, this.fieldSize);
+			this.fieldImages = new Image[xySize, xySize];
+			this.fieldNumbers = new int[xySize, xySize];
+
+			SplitImage();
+			AddBlackSquare();
+			if(this.useStaticPiece)
+			{
+				AddStaticPiece();
+			}
+			ShuffleField();
+			MergeImage();
+		}
+
 		
 		private void SplitImage()
 		{
@@ -366,17 +401,19 @@ namespace SlyPictures
 				}
 			}
 
-			// Swapping two neighbouring pieces in row order changes S by one, making it even.
+			// Swapping two neighbouring pieces in row order changes S by one, making it even. The
+			// pair starts at column 1 when the pinned piece is at (0,0), so the pin stays put.
 			if(S % 2 != 0)
 			{
-				pTmpImage = fieldImages[0,0];
-				fieldImages[0,0] = fieldImages[1,0];
-				fieldImages[1,0] = pTmpImage;
+				int x0 = (this.useStaticPiece & this.staticX == 0 & this.staticY == 0) ? 1 : 0;
+				pTmpImage = fieldImages[x0,0];
+				fieldImages[x0,0] = fieldImages[x0+1,0];
+				fieldImages[x0+1,0] = pTmpImage;
 
-				cTmpInt = fieldNumbers[0,0];
+				cTmpInt = fieldNumbers[x0,0];
 
-				fieldNumbers[0,0] = fieldNumbers[1,0];
-				fieldNumbers[1,0] = cTmpInt;
+				fieldNumbers[x0,0] = fieldNumbers[x0+1,0];
+				fieldNumbers[x0+1,0] = cTmpInt;
 			}
 
 			pTmpImage = null;

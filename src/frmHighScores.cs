@@ -93,7 +93,7 @@ using System.Windows.Forms;
 		   // 
            this.lblSize3.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblSize3.Location = new System.Drawing.Point(5, 61);
-		   this.lblSize3.Size = new System.Drawing.Size(60, 13);
+		   this.lblSize3.Size = new System.Drawing.Size(60, 15);
 		   this.lblSize3.Text = "3x3";
 		   this.lblSize3.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -101,7 +101,7 @@ using System.Windows.Forms;
 		   // 
            this.lblSize4.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblSize4.Location = new System.Drawing.Point(5, 82);
-		   this.lblSize4.Size = new System.Drawing.Size(60, 13);
+		   this.lblSize4.Size = new System.Drawing.Size(60, 15);
 		   this.lblSize4.Text = "4x4";
 		   this.lblSize4.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -109,7 +109,7 @@ using System.Windows.Forms;
 		   // 
            this.lblSize5.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblSize5.Location = new System.Drawing.Point(5, 103);
-		   this.lblSize5.Size = new System.Drawing.Size(60, 13);
+		   this.lblSize5.Size = new System.Drawing.Size(60, 15);
 		   this.lblSize5.Text = "5x5";
 		   this.lblSize5.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -117,7 +117,7 @@ using System.Windows.Forms;
 		   // 
            this.lblSize6.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblSize6.Location = new System.Drawing.Point(5, 124);
-		   this.lblSize6.Size = new System.Drawing.Size(60, 13);
+		   this.lblSize6.Size = new System.Drawing.Size(60, 15);
 		   this.lblSize6.Text = "6x6";
 		   this.lblSize6.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -125,7 +125,7 @@ using System.Windows.Forms;
 		   // 
            this.lblSize7.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblSize7.Location = new System.Drawing.Point(5, 145);
-		   this.lblSize7.Size = new System.Drawing.Size(60, 13);
+		   this.lblSize7.Size = new System.Drawing.Size(60, 15);
 		   this.lblSize7.Text = "7x7";
 		   this.lblSize7.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -133,7 +133,7 @@ using System.Windows.Forms;
 		   // 
            this.lblSize8.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblSize8.Location = new System.Drawing.Point(5, 166);
-		   this.lblSize8.Size = new System.Drawing.Size(60, 13);
+		   this.lblSize8.Size = new System.Drawing.Size(60, 15);
 		   this.lblSize8.Text = "8x8";
 		   this.lblSize8.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -141,7 +141,7 @@ using System.Windows.Forms;
 		   // 
            this.lblSize9.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblSize9.Location = new System.Drawing.Point(5, 187);
-		   this.lblSize9.Size = new System.Drawing.Size(60, 13);
+		   this.lblSize9.Size = new System.Drawing.Size(60, 15);
 		   this.lblSize9.Text = "9x9";
 		   this.lblSize9.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -149,7 +149,7 @@ using System.Windows.Forms;
 		   // 
            this.lblGame9.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblGame9.Location = new System.Drawing.Point(78, 187);
-		   this.lblGame9.Size = new System.Drawing.Size(51, 13);
+		   this.lblGame9.Size = new System.Drawing.Size(51, 15);
 		   this.lblGame9.Text = "0";
 		   this.lblGame9.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -157,7 +157,7 @@ using System.Windows.Forms;
 		   // 
            this.lblGame8.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblGame8.Location = new System.Drawing.Point(78, 166);
-		   this.lblGame8.Size = new System.Drawing.Size(51, 13);
+		   this.lblGame8.Size = new System.Drawing.Size(51, 15);
 		   this.lblGame8.Text = "0";
 		   this.lblGame8.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -165,7 +165,7 @@ using System.Windows.Forms;
 		   // 
            this.lblGame7.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblGame7.Location = new System.Drawing.Point(78, 145);
-		   this.lblGame7.Size = new System.Drawing.Size(51, 13);
+		   this.lblGame7.Size = new System.Drawing.Size(51, 15);
 		   this.lblGame7.Text = "0";
 		   this.lblGame7.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -173,7 +173,7 @@ using System.Windows.Forms;
 		   // 
            this.lblGame6.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblGame6.Location = new System.Drawing.Point(78, 124);
-		   this.lblGame6.Size = new System.Drawing.Size(51, 13);
+		   this.lblGame6.Size = new System.Drawing.Size(51, 15);
 		   this.lblGame6.Text = "0";
 		   this.lblGame6.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -181,7 +181,7 @@ using System.Windows.Forms;
 		   // 
            this.lblGame5.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblGame5.Location = new System.Drawing.Point(78, 103);
-		   this.lblGame5.Size = new System.Drawing.Size(51, 13);
+		   this.lblGame5.Size = new System.Drawing.Size(51, 15);
 		   this.lblGame5.Text = "0";
 		   this.lblGame5.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -189,7 +189,7 @@ using System.Windows.Forms;
 		   // 
            this.lblGame4.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblGame4.Location = new System.Drawing.Point(78, 82);
-		   this.lblGame4.Size = new System.Drawing.Size(51, 13);
+		   this.lblGame4.Size = new System.Drawing.Size(51, 15);
 		   this.lblGame4.Text = "0";
 		   this.lblGame4.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -197,7 +197,7 @@ using System.Windows.Forms;
 		   // 
            this.lblGame3.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblGame3.Location = new System.Drawing.Point(78, 61);
-		   this.lblGame3.Size = new System.Drawing.Size(51, 13);
+		   this.lblGame3.Size = new System.Drawing.Size(51, 15);
 		   this.lblGame3.Text = "0";
 		   this.lblGame3.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -213,7 +213,7 @@ using System.Windows.Forms;
 		   // 
            this.lblScore9.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblScore9.Location = new System.Drawing.Point(141, 187);
-		   this.lblScore9.Size = new System.Drawing.Size(89, 13);
+		   this.lblScore9.Size = new System.Drawing.Size(89, 15);
 		   this.lblScore9.Text = "0";
 		   this.lblScore9.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -221,7 +221,7 @@ using System.Windows.Forms;
 		   // 
            this.lblScore8.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblScore8.Location = new System.Drawing.Point(141, 166);
-		   this.lblScore8.Size = new System.Drawing.Size(89, 13);
+		   this.lblScore8.Size = new System.Drawing.Size(89, 15);
 		   this.lblScore8.Text = "0";
 		   this.lblScore8.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -229,7 +229,7 @@ using System.Windows.Forms;
 		   // 
            this.lblScore7.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblScore7.Location = new System.Drawing.Point(141, 145);
-		   this.lblScore7.Size = new System.Drawing.Size(89, 13);
+		   this.lblScore7.Size = new System.Drawing.Size(89, 15);
 		   this.lblScore7.Text = "0";
 		   this.lblScore7.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -237,7 +237,7 @@ using System.Windows.Forms;
 		   // 
            this.lblScore6.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblScore6.Location = new System.Drawing.Point(141, 124);
-		   this.lblScore6.Size = new System.Drawing.Size(89, 13);
+		   this.lblScore6.Size = new System.Drawing.Size(89, 15);
 		   this.lblScore6.Text = "0";
 		   this.lblScore6.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -245,7 +245,7 @@ using System.Windows.Forms;
 		   // 
            this.lblScore5.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblScore5.Location = new System.Drawing.Point(141, 103);
-		   this.lblScore5.Size = new System.Drawing.Size(89, 13);
+		   this.lblScore5.Size = new System.Drawing.Size(89, 15);
 		   this.lblScore5.Text = "0";
 		   this.lblScore5.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -253,7 +253,7 @@ using System.Windows.Forms;
 		   // 
            this.lblScore4.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblScore4.Location = new System.Drawing.Point(141, 82);
-		   this.lblScore4.Size = new System.Drawing.Size(89, 13);
+		   this.lblScore4.Size = new System.Drawing.Size(89, 15);
 		   this.lblScore4.Text = "0";
 		   this.lblScore4.TextAlign = ContentAlignment.MiddleCenter;
 		   // 
@@ -261,7 +261,7 @@ using System.Windows.Forms;
 		   // 
            this.lblScore3.Font = new System.Drawing.Font("Verdana", 9F, FontStyle.Regular);
 		   this.lblScore3.Location = new System.Drawing.Point(141, 61);
-		   this.lblScore3.Size = new System.Drawing.Size(89, 13);
+		   this.lblScore3.Size = new System.Drawing.Size(89, 15);
 		   this.lblScore3.Text = "0";
 		   this.lblScore3.TextAlign = ContentAlignment.MiddleCenter;
 		   // 

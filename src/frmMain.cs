@@ -39,7 +39,7 @@ namespace SlyPictures
 			GetManifestResourceStream(strAssemblyName+".sounds.merge.wav"));
 		private Sound splitSound = new Sound(Assembly.GetExecutingAssembly().
 			GetManifestResourceStream(strAssemblyName+".sounds.split.wav"));
-		public static string strAppDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\";
+		public static string strAppDir = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + Path.DirectorySeparatorChar;
 		public static string strAssemblyName = Assembly.GetExecutingAssembly().GetName().Name.ToString();
 		public static string strAssemblyVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
 		public static string curLang = "english";
@@ -377,6 +377,11 @@ namespace SlyPictures
 
 		protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
 		{
+			// Nothing to draw until InitGame has made the field.
+			if(gameField == null)
+			{
+				return;
+			}
 			// Before the game starts, and after a win, the intact picture is drawn.
 			if(gameField.GameIsStarted)
 			{
@@ -538,6 +543,7 @@ namespace SlyPictures
 					frmQ = null;
 					this.Hide();
 					Application.Exit();
+					return;
 				}
 			}	
 		}

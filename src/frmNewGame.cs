@@ -170,6 +170,7 @@ namespace SlyPictures
 			this.Controls.Add(this.cmdOK);
 			this.Controls.Add(this.lblCutTo);
 			this.Controls.Add(this.udPieces1);
+			this.KeyPreview = true;
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmNewGame_KeyDown);
 			this.Load += new System.EventHandler(this.frmNewGame_Load);
 

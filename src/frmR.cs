@@ -96,7 +96,7 @@ namespace SlyPictures
 			// cmdHowTo
 			// 
 			this.cmdHowTo.Location = new System.Drawing.Point(80, 6);
-			this.cmdHowTo.Size = new System.Drawing.Size(152, 20);
+			this.cmdHowTo.Size = new System.Drawing.Size(152, 22);
 			this.cmdHowTo.Text = "How to Register";
 			this.cmdHowTo.Click += new System.EventHandler(this.cmdHowTo_Click);
 			// 

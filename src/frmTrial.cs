@@ -78,7 +78,7 @@ namespace SlyPictures
 			this.lblRunTimesLeft.Font = new System.Drawing.Font("Verdana", 15.75F, System.Drawing.FontStyle.Bold);
 			this.lblRunTimesLeft.ForeColor = System.Drawing.Color.Red;
 			this.lblRunTimesLeft.Location = new System.Drawing.Point(80, 100);
-			this.lblRunTimesLeft.Size = new System.Drawing.Size(64, 24);
+			this.lblRunTimesLeft.Size = new System.Drawing.Size(64, 25);
 			this.lblRunTimesLeft.Text = "9";
 			this.lblRunTimesLeft.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 			// 
