@@ -186,7 +186,19 @@ namespace SlyPictures
 
 		static void Main() 
 		{
-			Application.Run(new frmMain());
+			frmMain main = new frmMain();
+			try
+			{
+				Application.Run(main);
+			}
+			catch(ObjectDisposedException)
+			{
+				// Under Mono, when Load ends the program the form is disposed before Run shows it.
+				if(!main.IsDisposed)
+				{
+					throw;
+				}
+			}
 		}
 		private void GameOver()
 		{

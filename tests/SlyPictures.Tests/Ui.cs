@@ -19,12 +19,23 @@ namespace SlyPictures.Tests
 	{
 		static readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
 		static readonly List<Form> answered = new List<Form>();
+		static readonly List<string> unexpected = new List<string>();
 		public static readonly List<string> Messages = new List<string>();
+
+		static readonly string dir = Path.Combine(Path.GetTempPath(), "slypictures-tests-" + Guid.NewGuid());
+
+		/// <summary>
+		/// The sound device writes a line here for each sound it is opened for, then takes the sound in.
+		/// </summary>
+		public static readonly string SoundsPlayed = Path.Combine(dir, "played.txt");
 
 		static Ui()
 		{
-			string registry = Path.Combine(Path.GetTempPath(), "slypictures-tests-" + Guid.NewGuid());
-			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+			Directory.CreateDirectory(dir);
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", dir);
+			string config = Path.Combine(dir, "asound.conf");
+			File.WriteAllText(config, "pcm.!default { type file slave.pcm { type null } file \"|echo >> " + SoundsPlayed + "; cat >/dev/null\" format raw }\n");
+			Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", config);
 			Application.Idle += AnswerDialog;
 			Application.ThreadException += (s, e) => { throw e.Exception; };
 		}
@@ -48,9 +59,13 @@ namespace SlyPictures.Tests
 			Exception failure = null;
 			Thread t = new Thread(() =>
 			{
-				try { steps(); }
+				try
+				{
+					steps();
+					Assert.True(unexpected.Count == 0, "unexpected dialog " + string.Join(", ", unexpected));
+				}
 				catch(Exception e) { failure = e; }
-				finally { answers.Clear(); answered.Clear(); }
+				finally { answers.Clear(); answered.Clear(); unexpected.Clear(); }
 			});
 			t.SetApartmentState(ApartmentState.STA);
 			t.Start();
@@ -71,27 +86,35 @@ namespace SlyPictures.Tests
 
 		static void AnswerDialog(object sender, EventArgs e)
 		{
-			foreach(Form f in new List<Form>(Application.OpenForms.Cast()))
+			List<Form> open = new List<Form>();
+			foreach(Form f in Application.OpenForms)
 			{
-				if(f.Visible && f.Modal && !answered.Contains(f) && answers.Count > 0)
+				open.Add(f);
+			}
+			foreach(Form f in open)
+			{
+				if(f.Visible && f.Modal && !answered.Contains(f))
 				{
 					answered.Add(f);
+					if(answers.Count == 0)
+					{
+						unexpected.Add(f.GetType().Name);
+						f.Close();
+						return;
+					}
 					object text = Get(f, "msgbox_text");
 					if(text != null)
 					{
 						Messages.Add((string)text);
 					}
 					answers.Dequeue()(f);
+					if(f.Visible)
+					{
+						unexpected.Add(f.GetType().Name + " left open");
+						f.Close();
+					}
 					return;
 				}
-			}
-		}
-
-		static IEnumerable<Form> Cast(this FormCollection forms)
-		{
-			foreach(Form f in forms)
-			{
-				yield return f;
 			}
 		}
 
@@ -101,7 +124,15 @@ namespace SlyPictures.Tests
 		public static frmMain Start()
 		{
 			frmMain main = new frmMain();
-			main.Show();
+			try
+			{
+				main.Show();
+			}
+			catch(ObjectDisposedException)
+			{
+				// Load ended the program, as Main allows.
+				Assert.True(main.IsDisposed);
+			}
 			Application.DoEvents();
 			return main;
 		}
@@ -139,6 +170,29 @@ namespace SlyPictures.Tests
 		public static void Click(Form form, string button)
 		{
 			Get<Button>(form, button).PerformClick();
+		}
+
+		/// <summary>
+		/// A key pressed while the control has the focus: its form sees it first if it previews keys.
+		/// </summary>
+		public static void KeyIn(Control focused, Keys key)
+		{
+			Message m = Message.Create(focused.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+			Call(focused, "ProcessKeyPreview", m);
+		}
+
+		/// <summary>
+		/// Waits, keeping the program's messages going, until the condition holds or 5 s pass.
+		/// </summary>
+		public static bool WaitFor(Func<bool> condition)
+		{
+			DateTime end = DateTime.Now.AddSeconds(5);
+			while(!condition() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+			return condition();
 		}
 
 		public static object Get(object o, string field)
