@@ -19,8 +19,8 @@ namespace SlyPictures
 		}
 
 		/// <summary>
-		/// A player plays what is left of its stream, so every Play gets a new player on the
-		/// whole sound.
+		/// A player keeps its sound device between plays, and under Mono a play again on it is cut
+		/// short, so every Play gets a new player on the whole sound.
 		/// </summary>
 		public void Play()
 		{
