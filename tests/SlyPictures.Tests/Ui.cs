@@ -37,6 +37,7 @@ namespace SlyPictures.Tests
 			File.WriteAllText(config, "pcm.!default { type file slave.pcm { type null } file \"|echo >> " + SoundsPlayed + "; cat >/dev/null\" format raw }\n");
 			Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", config);
 			Application.Idle += AnswerDialog;
+			// An error the program leaves uncaught fails the test, not only Mono's error dialog.
 			Application.ThreadException += (s, e) => { throw e.Exception; };
 		}
 
