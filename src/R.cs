@@ -23,22 +23,16 @@ namespace SlyPictures
 		/// </summary>
 		public R(string regPath)
 		{
-			RegistryKey key = Registry.LocalMachine.OpenSubKey(regPath);
-			if(key != null)
+			RegistryKey key = Registry.LocalMachine.CreateSubKey(regPath);
+			isR = CheckRValidity((string)key.GetValue("r"));
+			if(!isR)
 			{
-				isR = CheckRValidity((string)key.GetValue("r"));
-				key.Close();
-			}
-			if(isR)
-			{
-				return;
-			}
-			key = Registry.LocalMachine.CreateSubKey(regPath);
-			runTimesLeft = Convert.ToInt32(key.GetValue("t", firstRunTimes));
-			if(runTimesLeft > 0)
-			{
-				key.SetValue("t", runTimesLeft - 1);
-				key.Flush();
+				runTimesLeft = Convert.ToInt32(key.GetValue("t", firstRunTimes));
+				if(runTimesLeft > 0)
+				{
+					key.SetValue("t", runTimesLeft - 1);
+					key.Flush();
+				}
 			}
 			key.Close();
 		}

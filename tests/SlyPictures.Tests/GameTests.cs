@@ -38,6 +38,14 @@ namespace SlyPictures.Tests
 			Ui.Tap(main, x * side + side / 2, y * side + side / 2);
 		}
 
+		static void Press(Control focused, Keys key, int times)
+		{
+			for(int i = 0; i < times; i++)
+			{
+				Ui.KeyIn(focused, key);
+			}
+		}
+
 		/// <summary>
 		/// With the blank in the bottom-right cell, a layout can be solved when the pieces read in
 		/// row order make an even number of inversions.
@@ -150,18 +158,10 @@ namespace SlyPictures.Tests
 					}
 					files.SelectedItem = "wide.bmp";
 					CheckBox pin = Ui.Get<CheckBox>(ng, "chkStaticBlock");
-					foreach(Keys key in new[] { Keys.Left, Keys.Left })
-					{
-						Ui.KeyIn(files, key);
-					}
+					Press(files, Keys.Left, 2);
 					pinAtThree = pin.Enabled;
-					for(int i = 0; i < 7; i++)
-					{
-						Ui.KeyIn(files, Keys.Right);
-					}
-					Ui.KeyIn(files, Keys.Left);
-					Ui.KeyIn(files, Keys.Left);
-					Ui.KeyIn(files, Keys.Left);
+					Press(files, Keys.Right, 7);
+					Press(files, Keys.Left, 3);
 					pin.Checked = true;
 					Ui.KeyIn(files, Keys.Enter);
 				});
