@@ -466,11 +466,15 @@ namespace SlyPictures
 			// Blue pixels of pin.gif are drawn transparent.
 			imageatts.SetColorKey(Color.Blue, Color.Blue);
 
-			Bitmap bmpPin = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(frmMain.strAssemblyName + ".pin.gif"));
+			System.IO.Stream pinStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(frmMain.strAssemblyName + ".pin.gif");
+			Bitmap bmpPin = new Bitmap(pinStream);
 			
 			// Pin box in the tile: for tmpSquare = 60 it is x 15, y 3, 30 wide, 40 high.
 			Rectangle srcRectPin =  new Rectangle(tmpSquare/4,3,tmpSquare/2, (int)(tmpSquare/1.5));
 			gxtmp.DrawImage(bmpPin, srcRectPin, 0, 0, bmpPin.Width, bmpPin.Height, GraphicsUnit.Pixel, imageatts);
+			bmpPin.Dispose();
+			pinStream.Close();
+			imageatts.Dispose();
 
 			fieldImages[jRnd,iRnd] = bmptmp;
 
