@@ -311,16 +311,21 @@ namespace SlyPictures
 		}
 		private void CheckFileGameSettings()
 		{
+			FileStream fs = null;
 			try
 			{
 				// One column per board size from xySizeMin to xySizeMax (3 to 9 gives 7). Row 0
 				// counts games won and row 1 holds the best time for that size. It is allocated
-				// before any file access so it exists even if reading fails.
+				// before any file access so it exists even if reading fails, with no best time yet.
 				highScores = new int[2, xySizeMax - xySizeMin + 1];
+				for(int j=0; j< xySizeMax - xySizeMin + 1; j++ )
+				{
+					highScores[1,j] = 100000;
+				}
 				if(!File.Exists(strAppDir+strAssemblyName+".ini"))
 				{
 					// create file
-					FileStream fs = new FileStream(strAppDir+strAssemblyName+".ini", FileMode.Create, FileAccess.Write);
+					fs = new FileStream(strAppDir+strAssemblyName+".ini", FileMode.Create, FileAccess.Write);
 					BinaryWriter w = new BinaryWriter(fs);
 					// The field order written here must match the read order below and the write
 					// order in frmMain_Closing, since the binary file carries no field names.
@@ -344,7 +349,7 @@ namespace SlyPictures
 				else
 				{
 					// read file
-					FileStream fs = new FileStream(strAppDir+strAssemblyName+".ini", FileMode.Open, FileAccess.Read);
+					fs = new FileStream(strAppDir+strAssemblyName+".ini", FileMode.Open, FileAccess.Read);
 					BinaryReader r = new BinaryReader(fs);
 					// If reading throws partway, the empty catch keeps the values read so far, and
 					// the rest stay at their defaults.
@@ -371,6 +376,11 @@ namespace SlyPictures
 			}
 			finally
 			{
+				// A failed read or write leaves the file open until here.
+				if(fs != null)
+				{
+					fs.Close();
+				}
 				// Runs even after a failed read. It relies on LoadLanguages having already filled
 				// this menu.
 				foreach(MenuItem mnuItem in this.mnuGameLanguage.MenuItems)
