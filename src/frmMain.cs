@@ -404,8 +404,9 @@ namespace SlyPictures
 			{
 				return;
 			}
-			// Before the game starts, and after a win, the intact picture is drawn.
-			if(gameField.GameIsStarted)
+			// Before the game starts, after a win, and while Enter shows it, the intact picture is
+			// drawn.
+			if(gameField.GameIsStarted & !fullPictureIsShown)
 			{
 				gameField.ShowField(e.Graphics);
 			}
@@ -456,8 +457,8 @@ namespace SlyPictures
 			else
 			{
 				// On cancel, the timer resumes only if a game was running before the dialog
-				// opened.
-				if(gameField.GameIsStarted)
+				// opened and the whole picture is not shown.
+				if(gameField.GameIsStarted & !fullPictureIsShown)
 				{
 					gameTimer.Enabled = true;
 				}
@@ -487,7 +488,7 @@ namespace SlyPictures
 			{
 				ShowHelp.RunProcess("iexplore.exe",strAppDir + "spenglish.htm");
 			}
-			if (gameField.GameIsStarted)
+			if (gameField.GameIsStarted & !fullPictureIsShown)
 			{
 				gameTimer.Enabled = true;
 			}
@@ -575,7 +576,7 @@ namespace SlyPictures
 			gameTimer.Enabled = false;
 			frmAbout frmA = new frmAbout();
 			frmA.ShowDialog();
-			if(gameField.GameIsStarted)
+			if(gameField.GameIsStarted & !fullPictureIsShown)
 			{
 				gameTimer.Enabled = true;
 			}
@@ -812,7 +813,7 @@ namespace SlyPictures
 			frmHighScores frmHS = new frmHighScores();
 			frmHS.ShowHighScores(highScores);
 			frmHS.ShowDialog();
-			if (gameField.GameIsStarted)
+			if (gameField.GameIsStarted & !fullPictureIsShown)
 			{
 				gameTimer.Enabled = true;
 			}
@@ -843,7 +844,7 @@ namespace SlyPictures
 			gameTimer.Enabled = false;
 			frmR frmR1 = new frmR();
 			frmR1.ShowDialog();
-			if (gameField.GameIsStarted)
+			if (gameField.GameIsStarted & !fullPictureIsShown)
 			{
 				gameTimer.Enabled = true;
 			}
