@@ -105,10 +105,9 @@ using System.Reflection;
 
 		private void frmAbout_KeyDown(object sender, KeyEventArgs e)
 		{
-			Keys KeyCode = (Keys)e.KeyData;
 			// KeyData includes modifier keys, so only a plain Enter closes the dialog; Shift+Enter
 			// does not.
-			if (KeyCode == System.Windows.Forms.Keys.Return)
+			if (e.KeyData == Keys.Return)
 			{
 				Close();
 			}

@@ -377,9 +377,8 @@ using System.Windows.Forms;
 
 		private void frmHighScores_KeyDown(object sender, KeyEventArgs e)
 		{
-			Keys KeyCode = (Keys)e.KeyData;
 			// KeyData includes modifier keys, so only a plain Enter closes the dialog.
-			if (KeyCode == System.Windows.Forms.Keys.Return)
+			if (e.KeyData == Keys.Return)
 			{
 				Close();
 			}
