@@ -40,7 +40,7 @@ namespace SlyPictures
 		private Sound splitSound = new Sound(Assembly.GetExecutingAssembly().
 			GetManifestResourceStream(strAssemblyName+".sounds.split.wav"));
 		public static string strAppDir = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + Path.DirectorySeparatorChar;
-		public static string strAssemblyName = Assembly.GetExecutingAssembly().GetName().Name.ToString();
+		public static string strAssemblyName = Assembly.GetExecutingAssembly().GetName().Name;
 		public static string strAssemblyVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
 		public static string curLang = "english";
 		private int xySizeMin = 3;
