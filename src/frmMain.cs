@@ -253,7 +253,7 @@ namespace SlyPictures
 			}
 			else
 			{
-				gameField.InitGame(xySize, GetPictureNameFormResourceFile(curPicture),false);
+				gameField.InitGame(xySize, GetPictureFromResourceFile(curPicture),false);
 			}
 			gameField.ShowOriginalField(this.CreateGraphics());
 			this.lblInfo.Text = Localization.GetMessage(Localization.Messages.msg_ToTakePicApart);
@@ -819,7 +819,7 @@ namespace SlyPictures
 			}
 		}
 
-		private System.Drawing.Image GetPictureNameFormResourceFile(int curPicture)
+		private System.Drawing.Image GetPictureFromResourceFile(int curPicture)
 		{
 			IResourceReader rr = new ResourceReader(strAppDir + curTheme + ".res");
 			IDictionaryEnumerator idenum = rr.GetEnumerator();
