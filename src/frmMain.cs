@@ -416,7 +416,7 @@ namespace SlyPictures
 			}
 		}
 
-		protected override void OnPaintBackground(PaintEventArgs paintg)
+		protected override void OnPaintBackground(PaintEventArgs e)
 		{
 			// To avoid form being flashing while repainting
 		}
