@@ -11,7 +11,7 @@ namespace SlyPictures
 	public class Game15Field
 	{
 		/// <summary>
-		/// Pieces per side; tmpSquare is the side of one piece in pixels.
+		/// Pieces per side; pieceSize is the side of one piece in pixels.
 		/// </summary>
 		private int xySize;
         
@@ -29,7 +29,7 @@ namespace SlyPictures
 		Image originalImage;
 
 		int fieldSize;
-		int tmpSquare;
+		int pieceSize;
 		
 		//признак окончания игры
 		bool levelIsOver;
@@ -259,7 +259,7 @@ namespace SlyPictures
 		{
 			this.xySize = xySize;
 			this.blackNumber = xySize * xySize;
-			this.tmpSquare = this.fieldSize / xySize;
+			this.pieceSize = this.fieldSize / xySize;
 			this.originalImage = picture;
 			this.srcRect = new Rectangle(0, 0, picture.Width, picture.Height);
 			if(fromFile)
@@ -294,12 +294,12 @@ namespace SlyPictures
 			{
 				for(int j=0;j<xySize;j++)
 				{
-					Bitmap bmptmp = new Bitmap(tmpSquare,tmpSquare);
+					Bitmap bmptmp = new Bitmap(pieceSize,pieceSize);
 					Graphics gxtmp = Graphics.FromImage(bmptmp);
 
-					// Piece (j,i) is cut at (tmpSquare*j, tmpSquare*i) and numbered row by row
+					// Piece (j,i) is cut at (pieceSize*j, pieceSize*i) and numbered row by row
 					// from 1.
-					Rectangle srcRect = new Rectangle(tmpSquare*j,tmpSquare*i,tmpSquare,tmpSquare);
+					Rectangle srcRect = new Rectangle(pieceSize*j,pieceSize*i,pieceSize,pieceSize);
 					gxtmp.DrawImage(inImage, 0, 0, srcRect, GraphicsUnit.Pixel);
 
 					fieldImages[j,i] = bmptmp;
@@ -322,7 +322,7 @@ namespace SlyPictures
 			for(int i=0;i<xySize;i++)
 				for(int j=0;j<xySize;j++)
 				{
-					grtmp.DrawImage(fieldImages[j,i],tmpSquare*j,tmpSquare*i);
+					grtmp.DrawImage(fieldImages[j,i],pieceSize*j,pieceSize*i);
 				}
 			
 			grtmp.Dispose();
@@ -376,34 +376,35 @@ namespace SlyPictures
 					fieldNumbers[jRnd,iRnd] = cTmpInt;
 				}
 			}
-			// nn holds the non-blank numbers from index 1, index 0 unused; exactly one cell may
-			// hold blackNumber, or k passes the end of nn.
+			// numbers holds the non-blank numbers from index 1, index 0 unused; exactly one cell
+			// may hold blackNumber, or k passes the end of numbers.
 			int k = 1;
-			int[] nn = new int[this.blackNumber];
+			int[] numbers = new int[this.blackNumber];
 			for(int i=0;i<xySize;i++)
 			for(int j=0;j<xySize;j++)
 			if(fieldNumbers[j,i] != this.blackNumber)
 			{
-				nn[k] = fieldNumbers[j,i];
+				numbers[k] = fieldNumbers[j,i];
 				k++;
 			}
 
-			// S counts inversions; with the blank in its home corner the layout is solvable only
-			// when S is even.
-			int S = 0;
+			// Counts the pairs out of order; with the blank in its home corner the layout is
+			// solvable only when inversions is even.
+			int inversions = 0;
 
 			for(int i=1;i<this.blackNumber;i++)
 			{
 				for(int j=i+1;j<this.blackNumber;j++)
 				{
-					if(nn[j]<nn[i])
-						S++;
+					if(numbers[j]<numbers[i])
+						inversions++;
 				}
 			}
 
-			// Swapping two neighbouring pieces in row order changes S by one, making it even. The
-			// pair starts at column 1 when the pinned piece is at (0,0), so the pin stays put.
-			if(S % 2 != 0)
+			// Swapping two neighbouring pieces in row order changes inversions by one, making it
+			// even. The pair starts at column 1 when the pinned piece is at (0,0), so the pin stays
+			// put.
+			if(inversions % 2 != 0)
 			{
 				int x0 = (this.useStaticPiece & this.staticX == 0 & this.staticY == 0) ? 1 : 0;
 				pTmpImage = fieldImages[x0,0];
@@ -421,9 +422,9 @@ namespace SlyPictures
 
 		private void AddBlackSquare()
 		{
-			Bitmap bmptmp = new Bitmap(tmpSquare,tmpSquare);
+			Bitmap bmptmp = new Bitmap(pieceSize,pieceSize);
 			Graphics gxtmp = Graphics.FromImage(bmptmp);
-			Rectangle srcRect = new Rectangle(tmpSquare*(xySize-1),tmpSquare*(xySize-1),tmpSquare,tmpSquare);
+			Rectangle srcRect = new Rectangle(pieceSize*(xySize-1),pieceSize*(xySize-1),pieceSize,pieceSize);
 			gxtmp.DrawImage(inImage, 0, 0, srcRect, GraphicsUnit.Pixel);
 			// The tile ends up plain black; the blank always starts in the bottom-right cell.
 			gxtmp.Clear(Color.Black);
@@ -456,9 +457,9 @@ namespace SlyPictures
 					this.fieldNumbers[jRnd, iRnd] == this.blackNumber );
 			
 
-			Bitmap bmptmp = new Bitmap(tmpSquare,tmpSquare);
+			Bitmap bmptmp = new Bitmap(pieceSize,pieceSize);
 			Graphics gxtmp = Graphics.FromImage(bmptmp);
-			Rectangle srcRect = new Rectangle(tmpSquare*jRnd,tmpSquare*iRnd,tmpSquare,tmpSquare);
+			Rectangle srcRect = new Rectangle(pieceSize*jRnd,pieceSize*iRnd,pieceSize,pieceSize);
 			gxtmp.DrawImage(inImage, 0, 0, srcRect, GraphicsUnit.Pixel);
 
 			// Draw transparent pin
@@ -469,8 +470,8 @@ namespace SlyPictures
 			System.IO.Stream pinStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(frmMain.strAssemblyName + ".pin.gif");
 			Bitmap bmpPin = new Bitmap(pinStream);
 			
-			// Pin box in the tile: for tmpSquare = 60 it is x 15, y 3, 30 wide, 40 high.
-			Rectangle srcRectPin =  new Rectangle(tmpSquare/4,3,tmpSquare/2, (int)(tmpSquare/1.5));
+			// Pin box in the tile: for pieceSize = 60 it is x 15, y 3, 30 wide, 40 high.
+			Rectangle srcRectPin =  new Rectangle(pieceSize/4,3,pieceSize/2, (int)(pieceSize/1.5));
 			gxtmp.DrawImage(bmpPin, srcRectPin, 0, 0, bmpPin.Width, bmpPin.Height, GraphicsUnit.Pixel, imageatts);
 			bmpPin.Dispose();
 			pinStream.Close();
