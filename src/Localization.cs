@@ -25,8 +25,8 @@ namespace SlyPictures
 		{
 			string sValue = GetCodePage(fName);
 			System.Text.Encoding _encoding = System.Text.Encoding.GetEncoding(sValue);
-			StreamReader LenFile = new StreamReader(fName, _encoding);
-			string sLine = LenFile.ReadLine();
+			StreamReader LngFile = new StreamReader(fName, _encoding);
+			string sLine = LngFile.ReadLine();
 
 			int i = 0;
 
@@ -34,9 +34,9 @@ namespace SlyPictures
 			{
 				langArray[i] = sLine;
 				i++;
-				sLine = LenFile.ReadLine();
+				sLine = LngFile.ReadLine();
 			}
-			LenFile.Close();
+			LngFile.Close();
 		}
 
 		public static string GetCodePage(string fName) 
@@ -45,9 +45,9 @@ namespace SlyPictures
 			try
 			{
 				// Открываем файл
-				StreamReader LenFile = new StreamReader(fName);
-				sLine = LenFile.ReadLine();
-				LenFile.Close();
+				StreamReader LngFile = new StreamReader(fName);
+				sLine = LngFile.ReadLine();
+				LngFile.Close();
 				return sLine;
 			}
 			catch (Exception ex)
